@@ -134,6 +134,7 @@ namespace UnityEngine
 			foreach (GameObject g in objects.ToArray())
 				Object.DestroyImmediate(g);
 			touching.Clear();
+			drawn.Clear();
 			Application.loadedLevelName = name;
 			Console.WriteLine("Loaded " + name);
 			scenes[name]();
