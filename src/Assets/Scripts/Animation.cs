@@ -9,6 +9,7 @@ public class Animation : MonoBehaviour {
 	{
 		previousAnimationPlay = animationPlay;
 		animationPlay = animationString;
+		animation.CrossFade(animationPlay);
 	}
 
 	public bool AnimationComplete()
@@ -24,10 +25,6 @@ public class Animation : MonoBehaviour {
 	// Update is called once per frame
 	void Update () {
 	
-		if(previousAnimationPlay!=animationPlay)
-		{
-			animation.CrossFade(animationPlay);
-		}
 		if(animationPlay.CompareTo("Attack")==0)
 		{
 			if(AnimationComplete()==true)
