@@ -144,7 +144,8 @@ namespace UnityEngine
 		public static void Frame()
 		{
 			drawn.Clear();
-			foreach (MonoBehaviour b in Behaviours().Where(b => !b.started && b.gameObject.live))
+			MonoBehaviour[] behaviours = objects.SelectMany(g => g.components.OfType<MonoBehaviour>()).ToArray();
+			foreach (MonoBehaviour b in behaviours.Where(b => !b.started && b.gameObject.live))
 			{
 				b.started = true;
 				Send(b, "Start");
@@ -162,9 +163,9 @@ namespace UnityEngine
 			foreach ((Collider, Collider) pair in touching.Where(p => !now.Contains(p)))
 				Trigger(pair, "OnTriggerExit");
 			touching = now;
-			foreach (MonoBehaviour b in Behaviours())
+			foreach (MonoBehaviour b in behaviours)
 				Send(b, "Update");
-			foreach (MonoBehaviour b in Behaviours())
+			foreach (MonoBehaviour b in behaviours)
 				Send(b, "OnGUI");
 			foreach (GameObject g in objects.Where(g => g.live))
 				g.animation?.Advance();
@@ -178,7 +179,6 @@ namespace UnityEngine
 		}
 
 		internal static Collider[] Colliders() => objects.Where(g => g.live).Select(g => g.GetComponent<Collider>()).Where(c => c != null).ToArray();
-		static MonoBehaviour[] Behaviours() => objects.SelectMany(g => g.components.OfType<MonoBehaviour>()).ToArray();
 
 		static void Trigger((Collider a, Collider b) pair, string message)
 		{
