@@ -166,8 +166,22 @@ public class GameTests
 		Assert.Equal(0, Score.dinoscore[0]);
 	}
 
-	[Fact]
-	public void RayCastDestroysTheEnemyUnderTheShipWhenItsPullupEnds()
+	// What the frames log, errors included.
+	static string Logged(int frames)
+	{
+		TextWriter console = Console.Out;
+		StringWriter log = new StringWriter();
+		Console.SetOut(log);
+		Run(frames);
+		Console.SetOut(console);
+		return log.ToString().Trim();
+	}
+
+	// An enemy wide enough for every ray, and one that only the ray from under the ship meets.
+	[Theory]
+	[InlineData(1, 5)]
+	[InlineData(0, 1)]
+	public void RayCastDestroysTheEnemyUnderTheShipWhenItsPullupEnds(float x, float width)
 	{
 		Host.Load("Menu");
 		GameObject player = new GameObject("Player");
@@ -176,23 +190,18 @@ public class GameTests
 		Renderer beam = new GameObject("PlayerBeam").AddComponent<Renderer>();
 		beam.enabled = false;
 		GameObject dino = new GameObject("Dino") { tag = "Enemy" };
-		dino.transform.position = new Vector3(1, 1, 0);
-		dino.AddComponent<Collider>().size = new Vector3(5, 1, 2);
+		dino.transform.position = new Vector3(x, 1, 0);
+		dino.AddComponent<Collider>().size = new Vector3(width, 1, 2);
 		dino.AddComponent<UnityEngine.Animation>().clips["Pullup"] = 0.2f;
 		dino.AddComponent<CharacterAnimation>().SetAnimation("Pullup");
 		Run(1);
-		TextWriter console = Console.Out;
-		StringWriter log = new StringWriter();
-		Console.SetOut(log);
 		beam.enabled = true;
-		Run(5);
+		string log = Logged(5);
 		Assert.True(dino != null);
-		Run(10);
+		log += Logged(11);
 		Assert.True(dino == null);
-		Run(1);
-		Console.SetOut(console);
-		Assert.StartsWith("Enemy found", log.ToString());
-		Assert.EndsWith("Enemy not found", log.ToString().Trim());
+		Assert.StartsWith("Enemy found", log);
+		Assert.EndsWith("Enemy not found", log);
 	}
 
 	[Fact]
@@ -317,6 +326,7 @@ public class GameTests
 		clips.clips["Attack"] = 0.2f;
 		clips.wrapMode = WrapMode.Once;
 		Animation script = dino.AddComponent<Animation>();
+		Assert.Equal("", Logged(1));
 		script.SetAnimation("walk");
 		Run(1);
 		script.SetAnimation("Attack");

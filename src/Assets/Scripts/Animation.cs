@@ -25,7 +25,7 @@ public class Animation : MonoBehaviour {
 	// Update is called once per frame
 	void Update () {
 	
-		if(animationPlay.CompareTo("Attack")==0)
+		if(animationPlay != null && animationPlay.CompareTo("Attack")==0)
 		{
 			if(AnimationComplete()==true)
 			{

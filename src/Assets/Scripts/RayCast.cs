@@ -19,17 +19,19 @@ public class RayCast : MonoBehaviour {
 		if(playerBeam && playerBeam.renderer.enabled == true)
 		{
 			Vector3 origin = player.transform.position;
-			bool rayHit = (FindCollision(origin,downVector,out hitObject));
+			GameObject found = null;
+			bool rayHit = (FindCollision(origin,downVector,ref found));
 			origin.x += 2f;
-			bool rayHit1 = FindCollision(origin,downVector,out hitObject);
+			bool rayHit1 = FindCollision(origin,downVector,ref found);
 			origin.z -= 0.5f;
-			bool rayHit2 = FindCollision(origin,downVector,out hitObject);
-			bool rayHit3 = FindCollision(origin,downVector,out hitObject);
+			bool rayHit2 = FindCollision(origin,downVector,ref found);
+			bool rayHit3 = FindCollision(origin,downVector,ref found);
 			origin.z += 1f;
-			bool rayHit4 = FindCollision(origin,downVector,out hitObject);
+			bool rayHit4 = FindCollision(origin,downVector,ref found);
 			if(rayHit == true || rayHit1 == true || rayHit2 == true
 			   || rayHit3 == true || rayHit4 == true)
 			{
+				hitObject = found;
 				if(hitObject != null)
 				{
 					CharacterAnimation animationscript = (CharacterAnimation)hitObject.GetComponent("CharacterAnimation");
@@ -60,12 +62,11 @@ public class RayCast : MonoBehaviour {
 		}
 	}
 
-	bool FindCollision(Vector3 origin, Vector3 direction, out GameObject collidedObject)
+	bool FindCollision(Vector3 origin, Vector3 direction, ref GameObject collidedObject)
 	{
 		// Make the ray from characters position
 		Ray ray = new Ray(origin, new Vector3(0.0f,-1000.0f,0.0f));
 		RaycastHit hit;
-		collidedObject = null;
 
 		if(Physics.Raycast(ray, out hit))
 		{
