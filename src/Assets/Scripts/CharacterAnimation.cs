@@ -85,9 +85,9 @@ public class CharacterAnimation : MonoBehaviour {
 				toPlayerVector.Normalize();
 				ConstantVelocity constantMovementScript = (ConstantVelocity)gameObject.GetComponent("ConstantVelocity");
 				Vector3 dinoMovementVec = (constantMovementScript.movementDirection) * constantMovementScript.movementSpeed;
-				float r1 = Vector3.Dot(toPlayerVector, dinoMovementVec);
-				float r2 = 1 / (Vector3.Magnitude(toPlayerVector) * Vector3.Magnitude(dinoMovementVec));
-				float angle = Mathf.Acos(r1 * r2);
+				float dotProduct = Vector3.Dot(toPlayerVector, dinoMovementVec);
+				float inverseLengths = 1 / (Vector3.Magnitude(toPlayerVector) * Vector3.Magnitude(dinoMovementVec));
+				float angle = Mathf.Acos(dotProduct * inverseLengths);
 
 				if(angle < 0.7f && angle > -0.7f)
 				{
