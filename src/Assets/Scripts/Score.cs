@@ -7,7 +7,7 @@ public class Score : MonoBehaviour {
 
 	public static void Reset()
 	{
-		for(int i =0;i<5;i++)
+		for(int i =0;i<dinoscore.Length;i++)
 		{
 			dinoscore[i] = 0;
 		}
